@@ -258,6 +258,9 @@ public class GameControl : MonoBehaviour {
 
 			gameOver = true;
 
+			// A tap now plays again: Update restarts the game while this is set.
+			startNewGame = true;
+
 			gameIsContinuing = false;
 
 			gameOverTextBox.SetActive(true);
