@@ -33,6 +33,7 @@ public static class GameScreen {
 	public static Camera camera;
 	public static GameObject bird;
 	public static GameObject[] ground;
+	public static HoopsPool pool;
 	public static Button rateButton;
 
 	// Destroys the old scene, builds GameScreen anew and runs its first frame.
@@ -64,7 +65,7 @@ public static class GameScreen {
 		bird.AddComponent<Rigidbody2D>();
 		bird.AddComponent<Collider2D>();
 
-		var pool = new GameObject("HoopsPool").AddComponent<HoopsPool>();
+		pool = new GameObject("HoopsPool").AddComponent<HoopsPool>();
 		pool.canvas = new GameObject("Canvas").AddComponent<Canvas>();
 		pool.hoop = new GameObject("Hoop");
 		pool.hoop.AddComponent<Hoops>();
