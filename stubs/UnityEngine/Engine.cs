@@ -23,8 +23,8 @@ namespace UnityEngine {
 			foreach (var b in Behaviours().Where(awoken.Add)) Call(b, "Awake");
 			foreach (var b in Behaviours().Where(b => awoken.Contains(b) && started.Add(b))) Call(b, "Start");
 			foreach (var b in Behaviours().Where(started.Contains)) Call(b, "Update");
-			foreach (var o in objects.Where(o => o.activeSelf && o.GetComponent<Rigidbody2D>() != null))
-				o.transform.position += (Vector3)(o.GetComponent<Rigidbody2D>().velocity * seconds);
+			foreach (var body in objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Rigidbody2D>()).Where(r => r != null))
+				body.transform.position += (Vector3)(body.velocity * seconds);
 			Input.tapped = false;
 		}
 
