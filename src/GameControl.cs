@@ -225,9 +225,14 @@ public class GameControl : MonoBehaviour {
 
 		livesNowRemaining--;
 
-		// Score is saved on every death so a continued game can restore it.
-		currentScore = score;
-		PlayerPrefs.SetInt("currentScore", currentScore);
+		// Score is saved on every death so a continued game can restore it; until that restore
+		// the previous session's saved score is kept.
+		if (wasGameContinued != "yes"){
+
+			currentScore = score;
+			PlayerPrefs.SetInt("currentScore", currentScore);
+
+		}
 
 		birdManNotActive = true;
 

@@ -81,9 +81,8 @@ public class HoopsPool : MonoBehaviour {
 		float y = Random.Range (yHoopsMin, yHoopsMax); 
 		// Final x is x plus adjuster, e.g. 20 + 30 = 50 up to 50 + 150 = 200.
 		float distanceAdjuster = Random.Range (distanceAdjusterMin, distanceAdjusterMax);
-		// The upper bound is exclusive, so only indices 0 to 6 are picked regardless of
-		// hoopPoolSize.
-		currentHoop = Random.Range( 0, 7);
+		// The upper bound is exclusive, so any index of the pool can be picked.
+		currentHoop = Random.Range( 0, hoopPoolSize);
 
 		allHoops [currentHoop].transform.localPosition = new Vector3 (x + distanceAdjuster, y, 0);
 

@@ -125,6 +125,17 @@ public class GameScreenTests {
 	}
 
 	[Fact]
+	public void AContinuedGameGetsBackTheSavedScoreOnTheTapAfterItsFirstLostLife() {
+		PlayerPrefs.SetString("GameContinued", "yes");
+		Reload("currentScore", 4);
+		Assert.True(bird.activeSelf);
+		GameScreen.Frame(true);
+		GameScreen.Contact(GameScreen.ground[0], false);
+		GameScreen.Frame(true);
+		Assert.Equal((4, "4"), (control.score, control.scoreText.text));
+	}
+
+	[Fact]
 	public void TheLastLifeEndsTheGameAndATapLoadsGameScreenAnew() {
 		GameScreen.Frame(true);
 		GameScreen.Contact(GameScreen.Hoop(), true);
